@@ -1,0 +1,18 @@
+/*
+ * Stored font span: the range with its font name, size and style.
+ */
+using ELLEDEX.Business.Model.Basic;
+
+namespace ELLEDEX.Business.Model.Font
+{
+    public class TextAttributeModel
+    {
+        public Range Range { get; set; }
+
+        public string FName { get; set; }
+
+        public double FSize { get; set; }
+
+        public int FStyle { get; set; }
+    }
+}
