@@ -57,6 +57,7 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
                 linkModel.LinkPath = linkInfo.LinkPath?.Clone() as string;
                 linkModel.LinkNodeId = linkInfo.LinkNodeId?.Clone() as string;
                 linkModel.LinkUri = linkInfo.LinkUri?.Clone() as string;
+                linkModel.LinkIsLost = linkInfo.Lost;
             }
             catch (Exception)
             { }
@@ -88,6 +89,7 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
                 linkInfo.LinkPath = linkModel.LinkPath?.Clone() as string;
                 linkInfo.LinkNodeId = linkModel.LinkNodeId?.Clone() as string;
                 linkInfo.LinkUri = linkModel.LinkUri?.Clone() as string;
+                linkInfo.Lost = linkModel.LinkIsLost;
             }
             catch (Exception)
             { }

@@ -42,11 +42,11 @@ namespace ELLEDEX.Mind.FormulaLib.Commons.Tests
             Assert.NotSame(model.LinkRange, info.LinkRange);
 
             LinkModel back = Convertor.ConvertLinkInfoToLinkModel(info);
-            Assert.Equal(new object[] { "text", 2, 4, "p", "n", "u" }, new object[] { back.LinkText, back.LinkRange.Location, back.LinkRange.Length, back.LinkPath, back.LinkNodeId, back.LinkUri });
+            Assert.Equal(new object[] { "text", 2, 4, "p", "n", "u", true }, new object[] { back.LinkText, back.LinkRange.Location, back.LinkRange.Length, back.LinkPath, back.LinkNodeId, back.LinkUri, back.LinkIsLost });
 
             var existing = new LinkInfo("old", new Range(0, 1)) { LinkPath = "old" };
             Convertor.CopyDataFromLinkModel2LinkInfo(model, existing);
-            Assert.Equal(new object[] { "text", 2, 4, "p", "n", "u" }, new object[] { existing.Link, existing.LinkRange.Location, existing.LinkRange.Length, existing.LinkPath, existing.LinkNodeId, existing.LinkUri });
+            Assert.Equal(new object[] { "text", 2, 4, "p", "n", "u", true }, new object[] { existing.Link, existing.LinkRange.Location, existing.LinkRange.Length, existing.LinkPath, existing.LinkNodeId, existing.LinkUri, existing.Lost });
         }
 
         [Fact]
@@ -130,14 +130,14 @@ namespace ELLEDEX.Mind.FormulaLib.Commons.Tests
             var links = new List<LinkInfo>
             {
                 new LinkInfo("first", new Range(0, 5)) { LinkPath = "a/b", LinkNodeId = "7", LinkUri = "https://example.org/" },
-                new LinkInfo("second", new Range(9, 6))
+                new LinkInfo("second", new Range(9, 6)) { Lost = true }
             };
 
             List<LinkInfo> read = Convertor.StringToLinkInfos(Convertor.LinkInfosToString(links));
 
             Assert.Equal(2, read.Count);
             Assert.Equal(new object[] { "first", 0, 5, "a/b", "7", "https://example.org/", false }, new object[] { read[0].Link, read[0].LinkRange.Location, read[0].LinkRange.Length, read[0].LinkPath, read[0].LinkNodeId, read[0].LinkUri, read[0].Lost });
-            Assert.Equal(new object[] { "second", 9, 6, null }, new object[] { read[1].Link, read[1].LinkRange.Location, read[1].LinkRange.Length, read[1].LinkPath });
+            Assert.Equal(new object[] { "second", 9, 6, null, true }, new object[] { read[1].Link, read[1].LinkRange.Location, read[1].LinkRange.Length, read[1].LinkPath, read[1].Lost });
 
             List<LinkInfo> bad = null;
             string error = CaptureError(() => bad = Convertor.StringToLinkInfos("[{\"LinkText\":"));
