@@ -521,13 +521,13 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
             bool isBold = false;
             bool isItalic = false;
             bool isUnderline = false;
-            bool isStriketrough = false;
+            bool isStrikeThrough = false;
             string foreColor = string.Empty;
             string backColor = string.Empty;
             string contentColor = string.Empty;
             string borderColor = string.Empty;
-            int aligment = -1;
-            int boridShape = -1;
+            int alignment = -1;
+            int borderShape = -1;
 
             if (attributes != null && attributes.Count > 0)
             {
@@ -544,13 +544,13 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
                         isBold = attr.IsBold;
                         isItalic = attr.IsItalic;
                         isUnderline = attr.IsUnderline;
-                        isStriketrough = attr.IsStrikeThrough;
+                        isStrikeThrough = attr.IsStrikeThrough;
                         foreColor = attr.ForegroundColor;
                         backColor = attr.BackgroundColor;
                         contentColor = attr.ContentColor;
                         borderColor = attr.BorderColor;
-                        aligment = attr.Alignment;
-                        boridShape = attr.BorderShape;
+                        alignment = attr.Alignment;
+                        borderShape = attr.BorderShape;
                     }
                     else
                     {
@@ -572,19 +572,19 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
                             }
                         }
 
-                        if (aligment != -1)
+                        if (alignment != -1)
                         {
-                            if (aligment != attr.Alignment)
+                            if (alignment != attr.Alignment)
                             {
-                                aligment = -1;
+                                alignment = -1;
                             }
                         }
 
                         // Border shape uses the same -1 rule as alignment: it survives only while
                         // every item so far has had the same shape.
-                        if(boridShape != -1 && boridShape != attr.BorderShape)
+                        if(borderShape != -1 && borderShape != attr.BorderShape)
                         {
-                            boridShape = -1;
+                            borderShape = -1;
                         }
 
                         // Flags are ANDed: bold stays true only if every item is bold. One item
@@ -592,7 +592,7 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
                         isBold = isBold && attr.IsBold;
                         isItalic = isItalic && attr.IsItalic;
                         isUnderline = isUnderline && attr.IsUnderline;
-                        isStriketrough = isStriketrough && attr.IsStrikeThrough;
+                        isStrikeThrough = isStrikeThrough && attr.IsStrikeThrough;
 
                         if (!string.IsNullOrEmpty(foreColor) && !foreColor.Equals(attr.ForegroundColor))
                         {
@@ -618,14 +618,14 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
 
             // The result carries font, flags, content and border colour, alignment and border
             // shape. Its other properties keep the constructor defaults.
-            var commonAttr = new CustomAttribute(fontName, fontSize, isBold, isItalic, isUnderline, isStriketrough);
+            var commonAttr = new CustomAttribute(fontName, fontSize, isBold, isItalic, isUnderline, isStrikeThrough);
             // These are set after the constructor has re-enabled AttributeChanged, but the new
             // instance has no subscribers yet, so nothing is sent.
             commonAttr.ContentColor = contentColor;
             commonAttr.BorderColor = borderColor;
 
-            commonAttr.Alignment = aligment;
-            commonAttr.BorderShape = boridShape;
+            commonAttr.Alignment = alignment;
+            commonAttr.BorderShape = borderShape;
 
             return commonAttr;
         }
