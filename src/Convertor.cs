@@ -53,7 +53,7 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
             {
                 linkModel = new LinkModel();
                 linkModel.LinkText = linkInfo.Link.Clone() as string;
-                linkModel.LinkRange = new Business.Model.Basic.Range(linkInfo.LinkRange.Location, linkInfo.LinkRange.Length);
+                linkModel.LinkRange = new Range(linkInfo.LinkRange.Location, linkInfo.LinkRange.Length);
                 linkModel.LinkPath = linkInfo.LinkPath?.Clone() as string;
                 linkModel.LinkNodeId = linkInfo.LinkNodeId?.Clone() as string;
                 linkModel.LinkUri = linkInfo.LinkUri?.Clone() as string;
@@ -340,9 +340,7 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
                 // Location and Length are read into a new Range, which is passed with the
                 // underline and strike-through flags to the MarkLineInfo constructor. A null model
                 // returns null.
-                int location = markLineModel.Range.Location;
-                int length = markLineModel.Range.Length;
-                markLineInfo = new MarkLineInfo(new Range(location, length), markLineModel.UnderLineExist, markLineModel.StrikeThroughExist);
+                markLineInfo = new MarkLineInfo(new Range(markLineModel.Range.Location, markLineModel.Range.Length), markLineModel.UnderLineExist, markLineModel.StrikeThroughExist);
             }
             catch (Exception)
             { }
@@ -360,9 +358,7 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
             try
             {
                 // Same in the other direction, through the MarkLineModel constructor.
-                int location = markLineInfo.Range.Location;
-                int length = markLineInfo.Range.Length;
-                markLineModel = new MarkLineModel(new Range(location, length), markLineInfo.UnderLineExist, markLineInfo.StrikeThroughExist);
+                markLineModel = new MarkLineModel(new Range(markLineInfo.Range.Location, markLineInfo.Range.Length), markLineInfo.UnderLineExist, markLineInfo.StrikeThroughExist);
             }
             catch (Exception)
             { }
@@ -392,11 +388,7 @@ namespace ELLEDEX.Mind.FormulaLib.Commons
             {
                 // The Range is built completely before any field of markLineInfo is written, so a
                 // failure while reading the model leaves the info unchanged.
-                int location = markLineModel.Range.Location;
-                int length = markLineModel.Range.Length;
-                Range range = new Range(location, length);
-
-                markLineInfo.Range = range;
+                markLineInfo.Range = new Range(markLineModel.Range.Location, markLineModel.Range.Length);
                 markLineInfo.UnderLineExist = markLineModel.UnderLineExist;
                 markLineInfo.StrikeThroughExist = markLineModel.StrikeThroughExist;
             }
